@@ -1,0 +1,51 @@
+using ML_CrowdControl.Effects;
+using ML_CrowdControl.Effects.Data;
+using System.Collections.Generic;
+using System;
+using TheForest.Items.Inventory;
+using WarpWorld.CrowdControl;
+
+namespace TestEffectPack
+{
+    /// <summary>
+    /// Grants the tennis racket at most once. A trigger while item 184 is held gets Retry, so
+    /// repeat viewers cannot stack copies.
+    /// </summary>
+    [MLCC_EffectData(ID = "givetennisracket", Name = "Give Tennis Racket", Price = 50, Morality = Morality.GOOD, Description = "Give the player a tennis racket", Categories = new[] { "Weapons", "Give Weapon" })]
+    class GiveTennisRacket : MLCC_Effect
+    {
+        public override EffectResult OnTriggerEffect(CCEffectInstance effectInstance)
+        {
+            if (!Base.isReady()) return EffectResult.Retry;
+
+            try
+            {
+                List<InventoryItem> inventory = Base.playerInventory._possessedItems;
+                for (int i = 0; i < inventory.Count; i++)
+                {
+                    if (inventory[i]._itemId == 184)
+                    {
+                        return EffectResult.Retry;
+                    }
+                }
+
+                // The try covers only the scan and the enqueue. Failures inside the queued action
+                // happen later and are not turned into Retry.
+                CrowdControl.ActionQueue.Enqueue(() =>
+                {
+                    // The current weapon is stashed before the new one is added, within the same
+                    // queued action.
+                    Base.playerInventory.StashEquipedWeapon(false);
+                    Base.debugConsole.HandleConsoleInput("additem 184");
+                    Base.hudGui.ShowTodoListMessage(effectInstance.user.name + " gave you a tennis racket!");
+                });
+            }
+            catch (Exception)
+            {
+                return EffectResult.Retry;
+            }
+
+            return EffectResult.Success;
+        }
+    }
+}
