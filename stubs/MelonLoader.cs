@@ -1,4 +1,5 @@
-// Stand-in for the mod loader, which can't be had here: its log writes to the console.
+// Stand-in for the mod loader, which can't be had here: the base class of a mod, and a log that
+// writes to the console.
 using System;
 
 namespace MelonLoader
@@ -9,5 +10,11 @@ namespace MelonLoader
         {
             Console.WriteLine(message);
         }
+    }
+
+    public abstract class MelonMod
+    {
+        /// <summary>Called once when the loader has loaded the mod.</summary>
+        public virtual void OnInitializeMelon() { }
     }
 }

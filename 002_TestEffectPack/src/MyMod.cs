@@ -18,6 +18,18 @@ using MelonLoader;
 namespace TestEffectPack
 {
     /// <summary>
+    /// The mod's start class: the mod loader calls OnInitializeMelon once, which applies the
+    /// Harmony patches.
+    /// </summary>
+    public class MyMod : MelonMod
+    {
+        public override void OnInitializeMelon()
+        {
+            Base.patch();
+        }
+    }
+
+    /// <summary>
     /// Shared static state for all effects. The game instances below are filled in by the
     /// Update/Awake prefixes, and the bool flags keep effects that conflict from overlapping.
     /// </summary>
