@@ -31,8 +31,8 @@ namespace TestEffectPack
 
         public override void OnUpdate()
         {
-            // Only stamina below zero is raised back to 0. Values at or above zero are left alone.
-            if (Base.playerStats.Stamina < 0)
+            // Any stamina left is drained to 0 on each update while the effect runs.
+            if (Base.playerStats.Stamina > 0)
             {
                 CrowdControl.ActionQueue.Enqueue(() =>
                 {
