@@ -76,7 +76,9 @@ public class PlayerInventory
     public enum PlayerViews { World, Inventory, Menu }
 
     public List<InventoryItem> _possessedItems = new List<InventoryItem>();
+#pragma warning disable CS0414 // read by the mod through reflection
     private PlayerViews _currentView = PlayerViews.World;
+#pragma warning restore CS0414
 
     public void StashEquipedWeapon(bool equipPrevious)
     {
