@@ -109,7 +109,7 @@ public class Host
             host.Frame((float)(now - last).TotalSeconds);
             last = now;
             if (!requests.TryTake(out var request)) continue;
-            var words = request.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+            var words = request.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
             if (words.Length == 0) continue;
             var result = host.Trigger(words[0], words.Length > 1 ? words[1] : "someone");
             Console.WriteLine($"{words[0]}: {(result?.ToString() ?? "unknown effect")}");
