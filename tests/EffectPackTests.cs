@@ -215,14 +215,14 @@ public class EffectPackTests
     public void GravityEffectsChangeGravityOneAtATime()
     {
         Assert.Equal(EffectResult.Success, Trigger("highgravity"));
-        Assert.Equal(0.01f, host.Character.gravity);
+        Assert.Equal(100f, host.Character.gravity);
         Assert.Equal(EffectResult.Retry, Trigger("lowgravity"));
         RunOut();
         Assert.Equal(10f, host.Character.gravity);
 
         Assert.Equal(EffectResult.Success, Trigger("lowgravity"));
         Frames(2);
-        Assert.Equal((100f, 25f, false), (host.Character.gravity, host.Character.jumpHeight, host.Character.allowFallDamage));
+        Assert.Equal((0.01f, 25f, false), (host.Character.gravity, host.Character.jumpHeight, host.Character.allowFallDamage));
         Assert.Equal(EffectResult.Retry, Trigger("highgravity"));
         RunOut();
         Assert.Equal((10f, 2f, true), (host.Character.gravity, host.Character.jumpHeight, host.Character.allowFallDamage));

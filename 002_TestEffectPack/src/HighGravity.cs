@@ -20,7 +20,7 @@ namespace TestEffectPack
 
             CrowdControl.ActionQueue.Enqueue(() =>
             {
-                Base.firstPersonCharacter.gravity = 0.01f;
+                Base.firstPersonCharacter.gravity = 100f;
                 Base.hudGui.ShowTodoListMessage(effectInstance.user.name + " increased the gravity!");
             });
 

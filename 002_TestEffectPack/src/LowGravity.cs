@@ -18,7 +18,7 @@ namespace TestEffectPack
 
             CrowdControl.ActionQueue.Enqueue(() =>
             {
-                Base.firstPersonCharacter.gravity = 100f;
+                Base.firstPersonCharacter.gravity = 0.01f;
                 Base.hudGui.ShowTodoListMessage(effectInstance.user.name + " lowered the gravity!");
             });
 
