@@ -11,6 +11,9 @@ namespace TestEffectPack
         {
             if (!Base.isReady() || Base.fov) return EffectResult.Retry;
 
+            // The flag is set at once and cleared by the last write-back after Stop, so a second
+            // start while the effect runs cannot save the forced 30 as the old value.
+            Base.fov = true;
             // The preference is saved before any update forces it to 30, so Stop can put it back.
             Base.oldFov = PlayerPreferences.Fov;
 
