@@ -707,7 +707,7 @@ namespace TestEffectPack
     Description = "Give the player a climbing axe",
     Categories = new[] { "Weapons", "Give Weapon" }
     )]
-    class Give : MLCC_Effect
+    class GiveClimbingAxe : MLCC_Effect
     {
         public override EffectResult OnTriggerEffect(CCEffectInstance effectInstance)
         {
