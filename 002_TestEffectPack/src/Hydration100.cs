@@ -9,7 +9,7 @@ namespace TestEffectPack
     /// Thirst runs opposite to the meter: 0.0 is a full meter and 1.0 is an empty one.
     /// </summary>
     [MLCC_EffectData(ID = "hydration100", Name = "Fill Thirst Meter", Price = 50, Morality = Morality.GOOD, Description = "Fill the player's thirst meter", Categories = new[] { "Player" })]
-    class Thirst100 : MLCC_Effect
+    class Hydration100 : MLCC_Effect
     {
         public override EffectResult OnTriggerEffect(CCEffectInstance effectInstance)
         {
