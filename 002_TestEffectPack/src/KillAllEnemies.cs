@@ -21,8 +21,8 @@ namespace TestEffectPack
                 // These counts are read when the effect is triggered. The queued commands run
                 // later against whatever is active then.
                 int cannibals = Base.mutantController.activeWorldCannibals.Count;
-                int snakes = Base.mutantController.activeWorms.Count;
-                if (cannibals == 0 && snakes == 0) { return EffectResult.Retry; }
+                int worms = Base.mutantController.activeWorms.Count;
+                if (cannibals == 0 && worms == 0) { return EffectResult.Retry; }
                 CrowdControl.ActionQueue.Enqueue(() =>
                 {
                     // Both commands are sent, so either kind alone is enough to pass the check
